@@ -93,59 +93,59 @@ namespace Poliedros
             // label1
             // 
             label1.AutoSize = true;
-            label1.Font = new Font(Messages.Get(1008), 8.25f, FontStyle.Regular, GraphicsUnit.Point, (byte)0);
+            label1.Font = new Font(Messages.GetString(1008), 8.25f, FontStyle.Regular, GraphicsUnit.Point, (byte)0);
             label1.Location = new Point(61, 12);
-            label1.Name = Messages.Get(1049);
+            label1.Name = Messages.GetString(1049);
             label1.Size = new Size(247, 13);
             label1.TabIndex = 1;
-            label1.Text = Messages.Get(1072);
+            label1.Text = Messages.GetString(1072);
             // 
             // label2
             // 
             label2.AutoSize = true;
-            label2.Font = new Font(Messages.Get(1008), 8.25f, FontStyle.Regular, GraphicsUnit.Point, (byte)0);
+            label2.Font = new Font(Messages.GetString(1008), 8.25f, FontStyle.Regular, GraphicsUnit.Point, (byte)0);
             label2.Location = new Point(61, 31);
-            label2.Name = Messages.Get(1173);
+            label2.Name = Messages.GetString(1173);
             label2.Size = new Size(159, 13);
             label2.TabIndex = 2;
-            label2.Text = Messages.Get(1196);
+            label2.Text = Messages.GetString(1196);
             // 
             // label3
             // 
             label3.AutoSize = true;
-            label3.Font = new Font(Messages.Get(1008), 8.25f, FontStyle.Regular, GraphicsUnit.Point, (byte)0);
+            label3.Font = new Font(Messages.GetString(1008), 8.25f, FontStyle.Regular, GraphicsUnit.Point, (byte)0);
             label3.Location = new Point(61, 64);
-            label3.Name = Messages.Get(1257);
+            label3.Name = Messages.GetString(1257);
             label3.Size = new Size(201, 13);
             label3.TabIndex = 3;
-            label3.Text = Messages.Get(1280);
+            label3.Text = Messages.GetString(1280);
             // 
             // label4
             // 
             label4.AutoSize = true;
-            label4.Font = new Font(Messages.Get(1008), 8.25f, FontStyle.Regular, GraphicsUnit.Point, (byte)0);
+            label4.Font = new Font(Messages.GetString(1008), 8.25f, FontStyle.Regular, GraphicsUnit.Point, (byte)0);
             label4.Location = new Point(61, 82);
-            label4.Name = Messages.Get(1359);
+            label4.Name = Messages.GetString(1359);
             label4.Size = new Size(79, 13);
             label4.TabIndex = 4;
-            label4.Text = Messages.Get(1382);
+            label4.Text = Messages.GetString(1382);
             // 
             // label5
             // 
             label5.AutoSize = true;
-            label5.Font = new Font(Messages.Get(1008), 8.25f, FontStyle.Regular, GraphicsUnit.Point, (byte)0);
+            label5.Font = new Font(Messages.GetString(1008), 8.25f, FontStyle.Regular, GraphicsUnit.Point, (byte)0);
             label5.Location = new Point(61, 100);
-            label5.Name = Messages.Get(1415);
+            label5.Name = Messages.GetString(1415);
             label5.Size = new Size(117, 13);
             label5.TabIndex = 5;
-            label5.Text = Messages.Get(1438);
+            label5.Text = Messages.GetString(1438);
             // 
             // linkLabel2
             // 
             linkLabel2.AutoSize = true;
-            linkLabel2.Font = new Font(Messages.Get(1008), 8.25f, FontStyle.Regular, GraphicsUnit.Point, (byte)0);
+            linkLabel2.Font = new Font(Messages.GetString(1008), 8.25f, FontStyle.Regular, GraphicsUnit.Point, (byte)0);
             linkLabel2.Location = new Point(61, 130);
-            linkLabel2.Name = Messages.Get(1481);
+            linkLabel2.Name = Messages.GetString(1481);
             linkLabel2.Size = new Size(156, 13);
             linkLabel2.TabIndex = 6;
             linkLabel2.TabStop = true;
@@ -155,30 +155,30 @@ namespace Poliedros
             // linkLabel1
             // 
             linkLabel1.AutoSize = true;
-            linkLabel1.Font = new Font(Messages.Get(1008), 8.25f, FontStyle.Regular, GraphicsUnit.Point, (byte)0);
+            linkLabel1.Font = new Font(Messages.GetString(1008), 8.25f, FontStyle.Regular, GraphicsUnit.Point, (byte)0);
             linkLabel1.Location = new Point(61, 148);
-            linkLabel1.Name = Messages.Get(1500);
+            linkLabel1.Name = Messages.GetString(1500);
             linkLabel1.Size = new Size(98, 13);
             linkLabel1.TabIndex = 7;
             linkLabel1.TabStop = true;
-            linkLabel1.Text = Messages.Get(1525);
+            linkLabel1.Text = Messages.GetString(1525);
             linkLabel1.LinkClicked += new LinkLabelLinkClickedEventHandler(linkLabel1_LinkClicked);
             // 
             // button1
             // 
             button1.DialogResult = DialogResult.OK;
             button1.Location = new Point(277, 141);
-            button1.Name = Messages.Get(1560);
+            button1.Name = Messages.GetString(1560);
             button1.Size = new Size(75, 23);
             button1.TabIndex = 0;
-            button1.Text = Messages.Get(1583);
+            button1.Text = Messages.GetString(1583);
             button1.UseVisualStyleBackColor = true;
             // 
             // pictureBox1
             // 
             pictureBox1.BackColor = Color.Transparent;
             pictureBox1.Location = new Point(12, 11);
-            pictureBox1.Name = Messages.Get(1598);
+            pictureBox1.Name = Messages.GetString(1598);
             pictureBox1.Size = new Size(32, 32);
             pictureBox1.TabIndex = 9;
             pictureBox1.TabStop = false;
@@ -201,11 +201,11 @@ namespace Poliedros
             FormBorderStyle = FormBorderStyle.FixedSingle;
             MaximizeBox = false;
             MinimizeBox = false;
-            Name = Messages.Get(1617);
+            Name = Messages.GetString(1617);
             ShowInTaskbar = false;
             SizeGripStyle = SizeGripStyle.Hide;
             StartPosition = FormStartPosition.CenterParent;
-            Text = Messages.Get(1640);
+            Text = Messages.GetString(1640);
             ((ISupportInitialize)pictureBox1).EndInit();
             ResumeLayout(false);
             PerformLayout();

@@ -36,7 +36,7 @@ namespace Poliedros
 
 		protected override SamplerStatus Sampler(JigPrompts jp)
 		{
-			JigPromptAngleOptions jigPromptAngleOptions = new JigPromptAngleOptions(Polyhedra.Messages.cc8081a3b3e30594a7b4830d51d9bc7ab(4337));
+			JigPromptAngleOptions jigPromptAngleOptions = new JigPromptAngleOptions(Polyhedra.Messages.GetString(4337));
 			jigPromptAngleOptions.DefaultValue = 0.0;
 			jigPromptAngleOptions.BasePoint = basePoint;
 			jigPromptAngleOptions.UseBasePoint = true;

@@ -240,7 +240,7 @@ namespace Polyhedra
 
                     // Commit happens only if adding succeeds; an AutoCAD exception is shown on the
                     // command line and the transaction ends without committing.
-                    ObjectIdCollection ids = EntityWriter.AñadirEntidad(aristas, tr.bdatos, tr.trans);
+                    ObjectIdCollection ids = EntityWriter.AddToCurrentSpace(aristas, tr.bdatos, tr.trans);
                     tr.Completar();
                 }
                 catch (Autodesk.AutoCAD.Runtime.Exception ex)
@@ -292,7 +292,7 @@ namespace Polyhedra
                     Matrix3d girar = Matrix3d.Rotation(s_Ángulo, Geometría.kEjeZ, ptini);
                     poly.TransformBy(girar);
                     BDatos.TransformarEnSCU(poly, tr.bdatos);
-                    ObjectId ido = EntityWriter.AñadirEntidad(poly, tr.bdatos, tr.trans);
+                    ObjectId ido = EntityWriter.AddToCurrentSpace(poly, tr.bdatos, tr.trans);
                     tr.Completar();
                 }
                 catch (Autodesk.AutoCAD.Runtime.Exception ex)
@@ -332,7 +332,7 @@ namespace Polyhedra
                     // Iso-line densities of 0 show no extra lines on the surface faces.
                     surface.UIsoLineDensity = 0;
                     surface.VIsoLineDensity = 0;
-                    ObjectId ido = EntityWriter.AñadirEntidad(surface, tr.bdatos, tr.trans);
+                    ObjectId ido = EntityWriter.AddToCurrentSpace(surface, tr.bdatos, tr.trans);
 
                     subD.Dispose();
                     tr.Completar();

@@ -364,7 +364,7 @@ namespace Polyhedra
                     Solids.Add(new Line(_ListaPuntos3d[6], _ListaPuntos3d[11]));
 
                     // Añadir los sólidos a la base de datos con la técnica.
-                    ObjectIdCollection ECT2 = EntityWriter.Añadir(Solids, T.bdatos, T.trans);
+                    ObjectIdCollection ECT2 = EntityWriter.AddToCurrentSpace(Solids, T.bdatos, T.trans);
 
                     // The transaction is committed only if every step succeeded. An AutoCAD
                     // exception is reported on the command line, and other exception types
@@ -494,7 +494,7 @@ namespace Polyhedra
                     surface.VIsoLineDensity = 0;
 
                     // Add the new object to AutoCAD
-                    EntityWriter.Añadir(surface, T.bdatos, T.trans);
+                    EntityWriter.AddToCurrentSpace(surface, T.bdatos, T.trans);
 
                     // The mesh is only an intermediate and is never added to the database, so it
                     // is disposed once the surface exists.
@@ -621,7 +621,7 @@ namespace Polyhedra
                     BDatos.TransformarEnSCU(CrearCubo, T.bdatos);
 
                     // Add our cube to the database
-                    ObjectId IDBol = EntityWriter.Añadir(CrearCubo, T.bdatos, T.trans);
+                    ObjectId IDBol = EntityWriter.AddToCurrentSpace(CrearCubo, T.bdatos, T.trans);
 
                     // Save the solid on the database.
                     T.Completar();

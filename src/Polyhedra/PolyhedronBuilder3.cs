@@ -294,7 +294,7 @@ namespace Polyhedra
                     var l10 = objects.Add(new Autodesk.AutoCAD.DatabaseServices.Line(vertices[1], vertices[4]));
                     var l11 = objects.Add(new Autodesk.AutoCAD.DatabaseServices.Line(vertices[1], vertices[5]));
 
-                    var obids = EntityWriter.cbc32a3f1b94c68c8f7ce0bf87936acbc(objects, ct.bdatos, ct.trans);
+                    var obids = EntityWriter.AddToCurrentSpace(objects, ct.bdatos, ct.trans);
 
                     ct.Completar();
                 }
@@ -348,7 +348,7 @@ namespace Polyhedra
                     superficie.UIsoLineDensity = 0;
                     superficie.VIsoLineDensity = 0;
 
-                    var um = EntityWriter.cbc32a3f1b94c68c8f7ce0bf87936acbc(superficie, ct.bdatos, ct.trans);
+                    var um = EntityWriter.AddToCurrentSpace(superficie, ct.bdatos, ct.trans);
                     malla.Dispose();
 
                     ct.Completar();
@@ -442,7 +442,7 @@ namespace Polyhedra
                     solid3d.TransformBy(mxí);
                     Poliedros.BDatos.TransformarEnSCU(solid3d, ct.bdatos);
 
-                    var obid = EntityWriter.cbc32a3f1b94c68c8f7ce0bf87936acbc(solid3d, ct.bdatos, ct.trans);
+                    var obid = EntityWriter.AddToCurrentSpace(solid3d, ct.bdatos, ct.trans);
                     ct.Completar();
                 }
                 catch (ExceptAutoCAD syserror)

@@ -209,7 +209,7 @@ internal sealed class PolyhedronCommand
             // has to repeat the same tilt.
             double giro = Geometría.ÁnguloLíneas(ppr.Value, 
                 Geometría.PuntoMedio(caras[2], caras[0]), 
-                new Point3d(ppr.Value.X, ppr.Value.Y, 5));
+                new Point3d(ppr.Value.X, ppr.Value.Y, ppr.Value.Z + 5));
             ejeeje = Geometría.kEjeX;
             matriz = Matrix3d.Rotation(giro, ejeeje, ppr.Value);
             i = 0;

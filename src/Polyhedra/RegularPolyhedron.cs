@@ -125,7 +125,7 @@ namespace Polyhedra
             // The height of the upper pentagon is nArista × about 2.227. Mode "E" divides by the
             // same factor, so in that mode h equals nDiámetro.
             h = nArista * Math.Sqrt((25 + (11 * Math.Sqrt(5))) / 10);
-            ptTemp = new Point3d(lstVértices[0].X, lstVértices[0].Y, h);
+            ptTemp = new Point3d(lstVértices[0].X, lstVértices[0].Y, lstVértices[0].Z + h);
             // The upper pentagon (vertices 5 to 9) is turned 36° against the lower one.
             ptTemp = ptTemp.RotateBy(nAngAlante, Geometría.kEjeZ, pprPointRes.Value);
             lstVértices.Add(ptTemp);
@@ -148,7 +148,7 @@ namespace Polyhedra
 
             // Vertices 10 to 14 are the middle ring nearer the top, built from vertex 0 and spaced
             // 72° apart.
-            ptTemp = new Point3d(lstVértices[0].X - desplazX, lstVértices[0].Y, desplazZ);
+            ptTemp = new Point3d(lstVértices[0].X - desplazX, lstVértices[0].Y, lstVértices[0].Z + desplazZ);
             lstVértices.Add(ptTemp);
 
             for (int i = 0; i < 4; i++)
@@ -376,7 +376,7 @@ namespace Polyhedra
                     entCol.Add(new Line(lstVértices[18], lstVértices[11]));
                     entCol.Add(new Line(lstVértices[11], lstVértices[19]));
 
-                    ObjectIdCollection oids = EntityWriter.AñadirEnListBlockTableRecord(entCol, myT.bdatos, myT.trans);
+                    ObjectIdCollection oids = EntityWriter.AddToCurrentSpace(entCol, myT.bdatos, myT.trans);
 
                     myT.Completar();
                 }
@@ -494,7 +494,7 @@ namespace Polyhedra
                     surface1.UIsoLineDensity = 0;
                     surface1.VIsoLineDensity = 0;
 
-                    ObjectId oId = EntityWriter.AñadirEnListBlockTableRecord(surface1, myT.bdatos, myT.trans);
+                    ObjectId oId = EntityWriter.AddToCurrentSpace(surface1, myT.bdatos, myT.trans);
 
                     // Only the surface goes into the database, so the temporary mesh is disposed
                     // here.
@@ -591,7 +591,7 @@ namespace Polyhedra
                     // coordinates only here, after all cuts and rotations.
                     BDatos.TransformarEnSCU(sol, myT.bdatos);
 
-                    ObjectId oId = EntityWriter.AñadirEnListBlockTableRecord(sol, myT.bdatos, myT.trans);
+                    ObjectId oId = EntityWriter.AddToCurrentSpace(sol, myT.bdatos, myT.trans);
 
                     myT.Completar();
                 }

@@ -1,0 +1,14 @@
+namespace Poliedros
+{
+    /// <summary>
+    /// Formas de dibujo y orientaciones de PolyhedronBuilder.
+    /// </summary>
+    internal static class CPoliedros
+    {
+        public const string DosPuntos = "Aristas";
+        public const string Longitud = "Superficie";
+        public const string Sólido = "Sólido";
+        public const string Inscritos = "Inscritos";
+        public const string Circunscritos = "Circunscritos";
+    }
+}
