@@ -80,17 +80,22 @@ namespace Poliedros.Tests
                 {
                     watch.Tick += (sender, e) =>
                     {
+                        // Handed on through the message loop, so that this timer goes on ticking
+                        // while a form that the handler opens runs its own loop.
                         foreach (Form form in Application.OpenForms.Cast<Form>().Where(f => f.Visible && seen.Add(f)).ToList())
                         {
-                            try
+                            form.BeginInvoke((Action)(() =>
                             {
-                                (onForm ?? (f => f.Close()))(form);
-                            }
-                            catch (Exception ex)
-                            {
-                                failure = ex;
-                                form.Close();
-                            }
+                                try
+                                {
+                                    (onForm ?? (f => f.Close()))(form);
+                                }
+                                catch (Exception ex)
+                                {
+                                    failure = ex;
+                                    form.Close();
+                                }
+                            }));
                         }
                     };
                     watch.Start();
@@ -111,6 +116,10 @@ namespace Poliedros.Tests
             }
             return output.ToString();
         }
+
+        /// <summary>Removes the dialog's saved settings, as on a machine where it never ran.</summary>
+        public static void ForgetSettings() =>
+            Microsoft.Win32.Registry.CurrentUser.DeleteSubKeyTree(Messages.GetString(3264), false);
 
         public static T Find<T>(Form form, int name) where T : Control =>
             (T)form.Controls.Find(Messages.GetString(name), true).Single();

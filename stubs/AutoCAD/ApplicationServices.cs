@@ -22,17 +22,19 @@ namespace Autodesk.AutoCAD.ApplicationServices
         public static DialogResult ShowModalDialog(IntPtr owner, Form formToShow, bool persist) =>
             ShowModalDialog(null, formToShow);
 
+        static bool modalLoopRunning;
+
         /// <summary>
         /// Shows the form modally and answers its DialogResult. As in AutoCAD, the dialog stays
         /// open while it is hidden for a pick on screen, or when a button's handler sets its
-        /// DialogResult back to None; closing it answers Cancel.
+        /// DialogResult back to None; closing it answers Cancel. Windows Forms under Mono runs one
+        /// such loop a thread, so a dialog opened over it runs ShowDialog's own.
         /// </summary>
         public static DialogResult ShowModalDialog(IWin32Window owner, Form formToShow)
         {
-            Control ownerForm = owner == null ? null : Control.FromHandle(owner.Handle);
-            if (ownerForm != null)
+            if (modalLoopRunning)
             {
-                ownerForm.Enabled = false;
+                return formToShow.ShowDialog(owner);
             }
             ApplicationContext modalLoop = new ApplicationContext();
             using (Timer watch = new Timer { Interval = 20 })
@@ -47,13 +49,17 @@ namespace Autodesk.AutoCAD.ApplicationServices
                 formToShow.DialogResult = DialogResult.None;
                 formToShow.Show(owner);
                 watch.Start();
-                System.Windows.Forms.Application.Run(modalLoop);
+                modalLoopRunning = true;
+                try
+                {
+                    System.Windows.Forms.Application.Run(modalLoop);
+                }
+                finally
+                {
+                    modalLoopRunning = false;
+                }
             }
             DialogResult result = formToShow.Visible ? formToShow.DialogResult : DialogResult.Cancel;
-            if (ownerForm != null)
-            {
-                ownerForm.Enabled = true;
-            }
             if (!formToShow.IsDisposed)
             {
                 formToShow.Hide();
