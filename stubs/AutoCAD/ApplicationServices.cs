@@ -91,9 +91,9 @@ namespace Autodesk.AutoCAD.Interop
     /// <summary>Colours as 0x00BBGGRR: a black model space and a white layout.</summary>
     public class AcadPreferencesDisplay
     {
-        public uint GraphicsWinModelBackgrndColor { get; set; } = 0x000000;
+        public uint GraphicsWinModelBackgrndColor => 0x000000;
 
-        public uint GraphicsWinLayoutBackgrndColor { get; set; } = 0xFFFFFF;
+        public uint GraphicsWinLayoutBackgrndColor => 0xFFFFFF;
     }
 }
 

@@ -34,8 +34,6 @@ namespace Autodesk.AutoCAD.DatabaseServices
             ids.Add(id);
             return ids.Count - 1;
         }
-
-        public int Count => ids.Count;
     }
 
     public abstract class DBObject : IDisposable
@@ -62,8 +60,6 @@ namespace Autodesk.AutoCAD.DatabaseServices
             items.Add(value);
             return items.Count - 1;
         }
-
-        public int Count => items.Count;
 
         public IEnumerator GetEnumerator() => items.GetEnumerator();
 
@@ -94,7 +90,7 @@ namespace Autodesk.AutoCAD.DatabaseServices
 
         public int Dimzin { get; set; }
 
-        public bool TileMode { get; set; } = true;
+        public bool TileMode => true;
 
         public ObjectId CurrentSpaceId => new ObjectId(modelSpace);
 
@@ -160,8 +156,8 @@ namespace Autodesk.AutoCAD.DatabaseServices
             EndPoint = end;
         }
 
-        public Point3d StartPoint { get; set; }
-        public Point3d EndPoint { get; set; }
+        public Point3d StartPoint { get; }
+        public Point3d EndPoint { get; }
     }
 
     public class SubDMesh : Entity

@@ -26,10 +26,9 @@ namespace Autodesk.AutoCAD.EditorInput
         RubberBand,
     }
 
-    [Flags]
     public enum UserInputControls
     {
-        NullResponseAccepted = 8,
+        NullResponseAccepted,
     }
 
     public abstract class PromptOptions

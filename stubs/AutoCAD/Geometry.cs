@@ -38,8 +38,6 @@ namespace Autodesk.AutoCAD.Geometry
         public static Vector3d operator +(Vector3d a, Vector3d b) => new Vector3d(a.X + b.X, a.Y + b.Y, a.Z + b.Z);
 
         public static Vector3d operator *(Vector3d v, double f) => new Vector3d(v.X * f, v.Y * f, v.Z * f);
-
-        public override string ToString() => $"({X},{Y},{Z})";
     }
 
     public struct Point3d
@@ -72,7 +70,7 @@ namespace Autodesk.AutoCAD.Geometry
     /// <summary>An affine transformation: a 3x3 linear part and a translation.</summary>
     public struct Matrix3d
     {
-        // Rows of the 3x4 matrix [A | t]; a null array stands for the identity.
+        // Rows of the 3x4 matrix [A | t].
         readonly double[] m;
 
         Matrix3d(double[] values)
@@ -80,7 +78,7 @@ namespace Autodesk.AutoCAD.Geometry
             m = values;
         }
 
-        double this[int row, int col] => m == null ? (row == col ? 1 : 0) : m[row * 4 + col];
+        double this[int row, int col] => m[row * 4 + col];
 
         public static Matrix3d Identity => new Matrix3d(new double[] { 1, 0, 0, 0, 0, 1, 0, 0, 0, 0, 1, 0 });
 
@@ -107,11 +105,8 @@ namespace Autodesk.AutoCAD.Geometry
             return rot;
         }
 
-        public CoordinateSystem3d CoordinateSystem3d =>
-            new CoordinateSystem3d(new Point3d(this[0, 3], this[1, 3], this[2, 3]),
-                Column(0), Column(1), Column(2));
-
-        Vector3d Column(int col) => new Vector3d(this[0, col], this[1, col], this[2, col]);
+        /// <summary>The coordinate system whose axes are the matrix's columns.</summary>
+        public CoordinateSystem3d CoordinateSystem3d => new CoordinateSystem3d(new Vector3d(this[0, 2], this[1, 2], this[2, 2]));
 
         public Matrix3d Inverse()
         {
@@ -151,17 +146,11 @@ namespace Autodesk.AutoCAD.Geometry
 
     public struct CoordinateSystem3d
     {
-        public CoordinateSystem3d(Point3d origin, Vector3d xAxis, Vector3d yAxis, Vector3d zAxis)
+        internal CoordinateSystem3d(Vector3d zAxis)
         {
-            Origin = origin;
-            Xaxis = xAxis;
-            Yaxis = yAxis;
             Zaxis = zAxis;
         }
 
-        public Point3d Origin { get; }
-        public Vector3d Xaxis { get; }
-        public Vector3d Yaxis { get; }
         public Vector3d Zaxis { get; }
     }
 
@@ -187,10 +176,6 @@ namespace Autodesk.AutoCAD.Geometry
             items.Add(p);
             return items.Count - 1;
         }
-
-        public int Count => items.Count;
-
-        public Point3d this[int index] => items[index];
 
         public IEnumerator<Point3d> GetEnumerator() => items.GetEnumerator();
 

@@ -16,14 +16,10 @@ namespace Autodesk.AutoCAD.Runtime
     {
         public CommandMethodAttribute(string groupName, string globalName, CommandFlags flags)
         {
-            GroupName = groupName;
             GlobalName = globalName;
-            Flags = flags;
         }
 
-        public string GroupName { get; }
         public string GlobalName { get; }
-        public CommandFlags Flags { get; }
     }
 
     public class Exception : System.Exception
