@@ -6,7 +6,7 @@ namespace Polyhedra
     /// </summary>
     internal static class Messages
     {
-        internal static string GetString(int id)
+        public static string GetString(int id)
         {
             return "Messages " + id;
         }
