@@ -17,6 +17,8 @@ namespace Poliedros.Tests
         static readonly Point3d Picked = new Point3d(10, 20, 5);
         const string PickedAnswer = "10,20,5\n";
 
+        public static readonly TheoryData<int> Solids = new TheoryData<int> { 0, 1, 2, 3, 4 };
+
         [Theory]
         [InlineData(0, 4, 6, 25)]
         [InlineData(1, 8, 12, 25)]
@@ -84,11 +86,7 @@ namespace Poliedros.Tests
         }
 
         [Theory]
-        [InlineData(0)]
-        [InlineData(1)]
-        [InlineData(2)]
-        [InlineData(3)]
-        [InlineData(4)]
+        [MemberData(nameof(Solids))]
         public void InAUserCoordinateSystem_ThePointAndTheTurnAreTakenInIt(int solid)
         {
             Matrix3d ucs = Matrix3d.Rotation(0.7, new Vector3d(1, 2, 3), new Point3d(5, -3, 2));
@@ -106,11 +104,7 @@ namespace Poliedros.Tests
         }
 
         [Theory]
-        [InlineData(0)]
-        [InlineData(1)]
-        [InlineData(2)]
-        [InlineData(3)]
-        [InlineData(4)]
+        [MemberData(nameof(Solids))]
         public void CancellingThePointOrTheDrag_AddsNothing_AndDimzinComesBackAfterEveryDrag(int solid)
         {
             Action<System.Windows.Forms.Form> setDimzin = f => Application.DocumentManager.MdiActiveDocument.Database.Dimzin = 3;
