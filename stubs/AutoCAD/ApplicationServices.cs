@@ -41,7 +41,7 @@ namespace Autodesk.AutoCAD.ApplicationServices
             {
                 watch.Tick += (sender, e) =>
                 {
-                    if (!formToShow.Visible || formToShow.DialogResult != DialogResult.None)
+                    if (formToShow.IsDisposed || formToShow.DialogResult != DialogResult.None)
                     {
                         modalLoop.ExitThread();
                     }
@@ -59,7 +59,7 @@ namespace Autodesk.AutoCAD.ApplicationServices
                     modalLoopRunning = false;
                 }
             }
-            DialogResult result = formToShow.Visible ? formToShow.DialogResult : DialogResult.Cancel;
+            DialogResult result = formToShow.IsDisposed ? DialogResult.Cancel : formToShow.DialogResult;
             if (!formToShow.IsDisposed)
             {
                 formToShow.Hide();

@@ -115,7 +115,7 @@ namespace Autodesk.AutoCAD.EditorInput
             while (true)
             {
                 Console.Write("\n" + message.Trim() + " ");
-                string line = Console.ReadLine();
+                string line = ReadLine();
                 if (line == null)
                 {
                     return endOfInput;
@@ -127,6 +127,18 @@ namespace Autodesk.AutoCAD.EditorInput
                     return answer;
                 }
             }
+        }
+
+        /// <summary>Reads the next line typed, after Windows Forms has carried out what is
+        /// pending for the plug-in's forms, such as hiding a dialog, so that it is seen while the
+        /// line is awaited.</summary>
+        internal static string ReadLine()
+        {
+            if (System.Windows.Forms.Application.OpenForms.Count > 0)
+            {
+                System.Windows.Forms.Application.DoEvents();
+            }
+            return Console.ReadLine();
         }
 
         static T Parse<T>(string line, Func<double[], T> parse)

@@ -42,7 +42,7 @@ namespace Autodesk.AutoCAD
             while (true)
             {
                 Console.Write("\nCommand: ");
-                string line = Console.ReadLine();
+                string line = EditorInput.CommandLine.ReadLine();
                 if (line == null)
                 {
                     return 0;
