@@ -534,64 +534,64 @@ namespace Polyhedra
 
                     // Rectangular Cube
                     Plane p1 = new Plane(Local[0], Local[2], Local[1]);
-                    Solid3d PlanoCara1 = CrearCubo.Slice(p1, true);
+                    Solid3d PlanoCara1 = CrearCubo.Slice(p1, false);
 
                     Plane p2 = new Plane(Local[0], Local[3], Local[2]);
-                    Solid3d PlanoCara2 = CrearCubo.Slice(p2, true);
+                    Solid3d PlanoCara2 = CrearCubo.Slice(p2, false);
 
                     Plane p3 = new Plane(Local[0], Local[4], Local[3]);
-                    Solid3d PlanoCara3 = CrearCubo.Slice(p3, true);
+                    Solid3d PlanoCara3 = CrearCubo.Slice(p3, false);
 
                     Plane p4 = new Plane(Local[0], Local[5], Local[4]);
-                    Solid3d PlanoCara4 = CrearCubo.Slice(p4, true);
+                    Solid3d PlanoCara4 = CrearCubo.Slice(p4, false);
 
                     Plane p5 = new Plane(Local[0], Local[1], Local[5]);
-                    Solid3d PlanoCara5 = CrearCubo.Slice(p5, true);
+                    Solid3d PlanoCara5 = CrearCubo.Slice(p5, false);
 
                     Plane plano1 = new Plane(Local[1], Local[2], Local[10]);
-                    Solid3d Planobase = CrearCubo.Slice(plano1, true);
+                    Solid3d Planobase = CrearCubo.Slice(plano1, false);
 
                     Plane plano2 = new Plane(Local[2], Local[3], Local[11]);
-                    Solid3d Planobase2 = CrearCubo.Slice(plano2, true);
+                    Solid3d Planobase2 = CrearCubo.Slice(plano2, false);
 
                     Plane plano3 = new Plane(Local[3], Local[4], Local[7]);
-                    Solid3d Planobase3 = CrearCubo.Slice(plano3, true);
+                    Solid3d Planobase3 = CrearCubo.Slice(plano3, false);
 
                     Plane plano4 = new Plane(Local[4], Local[5], Local[8]);
-                    Solid3d Planobase4 = CrearCubo.Slice(plano4, true);
+                    Solid3d Planobase4 = CrearCubo.Slice(plano4, false);
 
                     Plane plano5 = new Plane(Local[5], Local[1], Local[9]);
-                    Solid3d Planobase5 = CrearCubo.Slice(plano5, true);
+                    Solid3d Planobase5 = CrearCubo.Slice(plano5, false);
 
                     Plane plano6 = new Plane(Local[7], Local[4], Local[8]);
-                    Solid3d Planobase6 = CrearCubo.Slice(plano6, true);
+                    Solid3d Planobase6 = CrearCubo.Slice(plano6, false);
 
                     Plane plano7 = new Plane(Local[8], Local[5], Local[9]);
-                    Solid3d Planobase7 = CrearCubo.Slice(plano7, true);
+                    Solid3d Planobase7 = CrearCubo.Slice(plano7, false);
 
                     Plane plano8 = new Plane(Local[9], Local[1], Local[10]);
-                    Solid3d Planobase8 = CrearCubo.Slice(plano8, true);
+                    Solid3d Planobase8 = CrearCubo.Slice(plano8, false);
 
                     Plane plano9 = new Plane(Local[10], Local[2], Local[11]);
-                    Solid3d Planobase9 = CrearCubo.Slice(plano9, true);
+                    Solid3d Planobase9 = CrearCubo.Slice(plano9, false);
 
                     Plane plano10 = new Plane(Local[11], Local[3], Local[7]);
-                    Solid3d Planobase10 = CrearCubo.Slice(plano10, true);
+                    Solid3d Planobase10 = CrearCubo.Slice(plano10, false);
 
                     Plane plano11 = new Plane(Local[6], Local[7], Local[8]);
-                    Solid3d Planobase11 = CrearCubo.Slice(plano11, true);
+                    Solid3d Planobase11 = CrearCubo.Slice(plano11, false);
 
                     Plane plano12 = new Plane(Local[6], Local[8], Local[9]);
-                    Solid3d Planobase12 = CrearCubo.Slice(plano12, true);
+                    Solid3d Planobase12 = CrearCubo.Slice(plano12, false);
 
                     Plane plano13 = new Plane(Local[6], Local[9], Local[10]);
-                    Solid3d Planobase13 = CrearCubo.Slice(plano13, true);
+                    Solid3d Planobase13 = CrearCubo.Slice(plano13, false);
 
                     Plane plano14 = new Plane(Local[6], Local[10], Local[11]);
-                    Solid3d Planobase14 = CrearCubo.Slice(plano14, true);
+                    Solid3d Planobase14 = CrearCubo.Slice(plano14, false);
 
                     Plane plano15 = new Plane(Local[6], Local[11], Local[7]);
-                    Solid3d Planobase15 = CrearCubo.Slice(plano15, true);
+                    Solid3d Planobase15 = CrearCubo.Slice(plano15, false);
 
                     // This replays the Conjunto moves from DrawInteractively in the same order:
                     // 324° about Z, the CubeAngle tilt about Y, the −R/√3 shift, then the half

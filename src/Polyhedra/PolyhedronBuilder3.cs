@@ -397,28 +397,28 @@ namespace Polyhedra
                     // in DrawSurface. After all eight cuts, only the octahedron is left of the
                     // cube.
                     Autodesk.AutoCAD.Geometry.Plane p = new Autodesk.AutoCAD.Geometry.Plane(points[0], points[3], points[2]);
-                    var s0 = solid3d.Slice(p, true);
+                    var s0 = solid3d.Slice(p, false);
 
                     p = new Autodesk.AutoCAD.Geometry.Plane(points[0], points[4], points[3]);
-                    var s1 = solid3d.Slice(p, true);
+                    var s1 = solid3d.Slice(p, false);
 
                     p = new Autodesk.AutoCAD.Geometry.Plane(points[0], points[5], points[4]);
-                    var s2 = solid3d.Slice(p, true);
+                    var s2 = solid3d.Slice(p, false);
 
                     p = new Autodesk.AutoCAD.Geometry.Plane(points[0], points[2], points[5]);
-                    var s3 = solid3d.Slice(p, true);
+                    var s3 = solid3d.Slice(p, false);
 
                     p = new Autodesk.AutoCAD.Geometry.Plane(points[1], points[2], points[3]);
-                    var s4 = solid3d.Slice(p, true);
+                    var s4 = solid3d.Slice(p, false);
 
                     p = new Autodesk.AutoCAD.Geometry.Plane(points[1], points[3], points[4]);
-                    var s5 = solid3d.Slice(p, true);
+                    var s5 = solid3d.Slice(p, false);
 
                     p = new Autodesk.AutoCAD.Geometry.Plane(points[1], points[4], points[5]);
-                    var s6 = solid3d.Slice(p, true);
+                    var s6 = solid3d.Slice(p, false);
 
                     p = new Autodesk.AutoCAD.Geometry.Plane(points[1], points[5], points[2]);
-                    var s7 = solid3d.Slice(p, true);
+                    var s7 = solid3d.Slice(p, false);
 
                     // Repeats the tilt from DrawPolyhedron in the same order: the 315° turn, the
                     // rotation about −Y by edgeAngle, then the X shift.

@@ -460,11 +460,11 @@ internal sealed class PolyhedronCommand
                 Plane pla001 = new Plane(caras[0], caras[1], caras[2]);
                 // Each slice cuts the box with the plane through the apex and one base edge. The
                 // order of the points decides which side of the plane is kept.
-                Solid3d cuatr001 = emba.Slice(pla001, true);
+                Solid3d cuatr001 = emba.Slice(pla001, false);
                 Plane pla002 = new Plane(caras[0], caras[2], caras[3]);
-                Solid3d cuatr002 = emba.Slice(pla002, true);
+                Solid3d cuatr002 = emba.Slice(pla002, false);
                 Plane pla003 = new Plane(caras[0], caras[3], caras[1]);
-                Solid3d cuatr003 = emba.Slice(pla003, true);
+                Solid3d cuatr003 = emba.Slice(pla003, false);
 
                 // Colocamos y giramos el sólido igual que los vértices
                 if (cOrConsDef != Cadenas.i0000_OrObtVert)

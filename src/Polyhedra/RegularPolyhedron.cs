@@ -541,34 +541,34 @@ namespace Polyhedra
                     // the plane normal and therefore which half stays in sol, so reversing the
                     // order would keep the wrong piece.
                     Plane p1 = new Plane(lstTempVértices[4], lstTempVértices[0], lstTempVértices[12]);
-                    sli1 = sol.Slice(p1, true);
+                    sli1 = sol.Slice(p1, false);
 
                     Plane p2 = new Plane(lstTempVértices[0], lstTempVértices[1], lstTempVértices[13]);
-                    sli2 = sol.Slice(p2, true);
+                    sli2 = sol.Slice(p2, false);
 
                     Plane p3 = new Plane(lstTempVértices[1], lstTempVértices[2], lstTempVértices[14]);
-                    sli3 = sol.Slice(p3, true);
+                    sli3 = sol.Slice(p3, false);
 
                     Plane p4 = new Plane(lstTempVértices[2], lstTempVértices[3], lstTempVértices[10]);
-                    sli4 = sol.Slice(p4, true);
+                    sli4 = sol.Slice(p4, false);
 
                     Plane p5 = new Plane(lstTempVértices[3], lstTempVértices[4], lstTempVértices[11]);
-                    sli5 = sol.Slice(p5, true);
+                    sli5 = sol.Slice(p5, false);
 
                     Plane p11 = new Plane(lstTempVértices[5], lstTempVértices[9], lstTempVértices[15]);
-                    sli11 = sol.Slice(p11, true);
+                    sli11 = sol.Slice(p11, false);
 
                     Plane p12 = new Plane(lstTempVértices[6], lstTempVértices[5], lstTempVértices[16]);
-                    sli12 = sol.Slice(p12, true);
+                    sli12 = sol.Slice(p12, false);
 
                     Plane p13 = new Plane(lstTempVértices[7], lstTempVértices[6], lstTempVértices[17]);
-                    sli13 = sol.Slice(p13, true);
+                    sli13 = sol.Slice(p13, false);
 
                     Plane p14 = new Plane(lstTempVértices[8], lstTempVértices[7], lstTempVértices[18]);
-                    sli14 = sol.Slice(p14, true);
+                    sli14 = sol.Slice(p14, false);
 
                     Plane p15 = new Plane(lstTempVértices[9], lstTempVértices[8], lstTempVértices[19]);
-                    sli15 = sol.Slice(p15, true);
+                    sli15 = sol.Slice(p15, false);
 
                     // This repeats the tilt from DrawPolyhedron, using the saved angle, and then
                     // moves vertex 0 back onto the centre.
