@@ -24,7 +24,7 @@ namespace Poliedros
             // task dialog branch.
             if (Application.Version.Major == 18 && Application.Version.Minor == 1)//IF I
             {//IF I
-                DlgPoliedros frm = new DlgPoliedros();
+                using DlgPoliedros frm = new DlgPoliedros();
                 // The dialog must be confirmed with OK before drawing; cancel or close draws
                 // nothing.
                 DialogResult result = Application.ShowModalDialog(Application.MainWindow.Handle, frm, true);

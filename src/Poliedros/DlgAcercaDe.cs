@@ -52,9 +52,9 @@ namespace Poliedros
         {
             try 
             { 
-                // A bare address carries no scheme, so whether this opens anything depends on the
-                // shell; a failure shows the warning box instead.
-                Process.Start("braretix@mail.example"); 
+                // The mailto: scheme hands the address to the registered mail client; a failure
+                // shows the warning box instead.
+                Process.Start("mailto:braretix@mail.example"); 
             } 
             catch 
             {

@@ -517,7 +517,7 @@ namespace Poliedros
 
         void btnInfo_Click(object sender, EventArgs e)
         {
-            DlgAcercaDe d = new DlgAcercaDe();
+            using DlgAcercaDe d = new DlgAcercaDe();
             // Shown as a child of this dialog through the host application so that it stays modal
             // over it.
             DialogResult result = acadApp.ShowModalDialog(this, d);
