@@ -206,17 +206,17 @@ namespace Polyhedra
                 // Edge-line mode adds twelve separate lines; length mode adds a surface; any other
                 // mode adds a 3D solid.
                 case CPoliedros.DosPuntos:
-                    TC_Cubo();
+                    DrawEdges();
                     break;
                 case CPoliedros.Longitud:
-                    TC_Octaedro();
+                    DrawSurface();
                     break;
                 default:
-                    TC_Poliedro(cpto, angulo);
+                    DrawSolid(cpto, angulo);
                     break;
             }
         }
-        private void TC_Cubo()
+        private void DrawEdges()
         {
             using (Transacción tr = new Transacción())
             {
@@ -254,7 +254,7 @@ namespace Polyhedra
         /// must be repeated here in the same order: centre, 45° turn, optional shift and tilt, then
         /// the jig turn.
         /// </summary>
-        private void TC_Poliedro(List<Point3d> Caras, double ángulo)
+        private void DrawSolid(List<Point3d> Caras, double ángulo)
         {
             using (Transacción tr = new Transacción())
             {
@@ -301,7 +301,7 @@ namespace Polyhedra
                 }
             }
         }
-        private void TC_Octaedro()
+        private void DrawSurface()
         {
             using (Transacción tr = new Transacción())
             {

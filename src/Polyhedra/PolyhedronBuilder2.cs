@@ -175,7 +175,7 @@ namespace Polyhedra
                     _ListaPuntos3d[j] = _ListaPuntos3d[j].TransformBy(_Matriz);
                 }
                 // This is the angle between the line from point 0 to the midpoint of edge 1-2 and
-                // the X axis through point 0. It is stored in CubeAngle so CreateCube can tilt the
+                // the X axis through point 0. It is stored in CubeAngle so DrawSolid can tilt the
                 // box by the same amount.
                 double Ángulo = Geometría.ÁnguloLíneas(_ListaPuntos3d[0], Geometría.PuntoMedio(_ListaPuntos3d[1], _ListaPuntos3d[2]), _ListaPuntos3d[0].Add(new Vector3d(5.0, 0.0, 0.0)));
                 Eje = Geometría.kEjeY;
@@ -186,7 +186,7 @@ namespace Polyhedra
                 }
                 CubeAngle = Ángulo;
 
-                // −R/√3 ≈ −0.577·R, for example −3.568 for R = 6.180. CreateCube applies the same
+                // −R/√3 ≈ −0.577·R, for example −3.568 for R = 6.180. DrawSolid applies the same
                 // shift, so both formulas must stay identical.
                 var mul = Circunradio * Math.Sqrt(3) / -3.0;
                 Vector3d vec = new Vector3d(mul, 0.0, 0.0);
@@ -197,7 +197,7 @@ namespace Polyhedra
 
                 // Convertir el origen hacia el centro
                 Eje = Geometría.kEjeZ;
-                // The half turn about the clicked point is the last Conjunto step. CreateCube
+                // The half turn about the clicked point is the last Conjunto step. DrawSolid
                 // performs it last as well, around GuardarP1.
                 _Matriz = Matrix3d.Rotation(Math.PI, Eje, Pr.Value);
                 for (int j = 0; j < _ListaPuntos3d.Count; j++)
@@ -216,7 +216,7 @@ namespace Polyhedra
             // Para crear un contorno, debe tener las LÍNEAS reales del poliedro
             DBObjectCollection Solids = new DBObjectCollection(); // Añadiremos todas las líneas de el poliedro aquí
             // Thirty edges in all: 5 spokes from 0, the 1-5 ring, 10 zigzag edges between the
-            // rings, the 7-11 ring, and 5 spokes from 6. CreateCubeTriangles repeats this list and
+            // rings, the 7-11 ring, and 5 spokes from 6. DrawEdges repeats this list and
             // must stay in step with it.
             int ColOcr1 = Solids.Add(new Line(_ListaPuntos3d[0], _ListaPuntos3d[1]));
             int ColOcr2 = Solids.Add(new Line(_ListaPuntos3d[0], _ListaPuntos3d[2]));
@@ -296,12 +296,12 @@ namespace Polyhedra
             {
                 // Caras triángulares
                 case "Triangulos":
-                    CreateCubeTriangles();
+                    DrawEdges();
                     break;
 
                 // Caras cuadradas, sub datos de mallas
                 case "Cuadrados":
-                    CreateCubeSquares();
+                    DrawSurface();
                     break;
 
                 // Any face type other than Triangulos or Cuadrados reaches the solid path. The box
@@ -312,13 +312,13 @@ namespace Polyhedra
                         double componentX = _Guardar[1].X - _Guardar[7].X;
                         double componentY = _Guardar[2].Y - _Guardar[5].Y;
                         double componentZ = _Guardar[6].Z - _Guardar[0].Z;
-                        CreateCube(componentX, componentY, componentZ, _Guardar, CubeAngle); // Crear una cuña de los puntos seleccionados del poliedro
+                        DrawSolid(componentX, componentY, componentZ, _Guardar, CubeAngle); // Crear una cuña de los puntos seleccionados del poliedro
                         break;
                     }
             }
         }
 
-        private void CreateCubeTriangles()
+        private void DrawEdges()
         {
             // Iniciar la transacción de la base de datos
             using (Transacción T = new Transacción())
@@ -379,7 +379,7 @@ namespace Polyhedra
             }
         }
 
-        private void CreateCubeSquares()
+        private void DrawSurface()
         {
             using (Transacción T = new Transacción())
             {
@@ -510,7 +510,7 @@ namespace Polyhedra
             }
         }
 
-        private void CreateCube(double LargeX, double LargeY, double LargeZ, List<Point3d> Local, double rot2)
+        private void DrawSolid(double LargeX, double LargeY, double LargeZ, List<Point3d> Local, double rot2)
         {
             // Iniciamos la transacción de acceso a la base de datos abierta, necesaria para modificar las entidades
             using (Transacción T = new Transacción())

@@ -298,11 +298,11 @@ internal sealed class PolyhedronCommand
             // or a sliced solid.
             if (cUCSAct == Cadenas.i0000_Universo)
             {
-                TRecTetra();
+                DrawEdges();
             }
             else if (cUCSAct == Cadenas.esc477_Porta)
             {
-                TRecHexa();
+                DrawSurface();
             }
             else
             {
@@ -310,12 +310,12 @@ internal sealed class PolyhedronCommand
                 // The vertices passed here are the copy taken before the rotations and before the
                 // conversion to world coordinates, so the planes must be built from them and not
                 // from the field.
-                TRecOcta(paso * 1.5, dRad, lado, ptosescb, gradosgiro);
+                DrawSolid(paso * 1.5, dRad, lado, ptosescb, gradosgiro);
             }
     }
 
     // Añade al dibujo las aristas del poliedro como líneas.
-    private void TRecTetra()
+    private void DrawEdges()
     {
         Transacción tr = new Transacción();
         try
@@ -353,7 +353,7 @@ internal sealed class PolyhedronCommand
     }
 
     // Añade al dibujo el poliedro como superficie obtenida de una malla.
-    private void TRecHexa()
+    private void DrawSurface()
     {
         Transacción tr = new Transacción();
         try
@@ -430,7 +430,7 @@ internal sealed class PolyhedronCommand
     }
 
     // Añade al dibujo el poliedro como sólido obtenido recortando una caja.
-    private void TRecOcta(double paso, double dRad, double lado, List<Point3d> caras, 
+    private void DrawSolid(double paso, double dRad, double lado, List<Point3d> caras, 
         double gradosgiro)
     {
         Transacción tr = new Transacción();

@@ -279,7 +279,7 @@ namespace Polyhedra
                 return;
             }
 
-            // This is the rotation the user chose in the preview, in radians. PintarIcosaedro uses
+            // This is the rotation the user chose in the preview, in radians. DrawSolid uses
             // it again.
             nMovimiento = jig.Ángulo();
 
@@ -308,11 +308,11 @@ namespace Polyhedra
             switch (tCara)
             {
                 case "i":
-                    Modo_Registrar();
+                    DrawEdges();
                     break;
 
                 case "c":
-                    Modo_Tocar();
+                    DrawSurface();
                     break;
 
                 default:
@@ -322,7 +322,7 @@ namespace Polyhedra
                     double nAncho = lstTempVértices[15].X - lstTempVértices[10].X;
                     double nLargo = lstTempVértices[16].Y - lstTempVértices[19].Y;
                     double nAlto = lstTempVértices[5].Z - lstTempVértices[0].Z;
-                    PintarIcosaedro(nAncho, nLargo, nAlto, lstTempVértices, nGiroY);
+                    DrawSolid(nAncho, nLargo, nAlto, lstTempVértices, nGiroY);
                     break;
             }
         }
@@ -331,7 +331,7 @@ namespace Polyhedra
         /// Writes the 30 edges as separate lines in one transaction. If a runtime error occurs,
         /// Completar is skipped and the message goes to the command line.
         /// </summary>
-        private void Modo_Registrar()
+        private void DrawEdges()
         {
             using (Transacción myT = new Transacción())
             {
@@ -389,7 +389,7 @@ namespace Polyhedra
 
         }
 
-        private void Modo_Tocar()
+        private void DrawSurface()
         {
             using (Transacción myT = new Transacción())
             {
@@ -514,7 +514,7 @@ namespace Polyhedra
         /// Builds the solid by cutting a box with ten planes, one through each side face. The box's
         /// own top and bottom become the two pentagon faces.
         /// </summary>
-        private void PintarIcosaedro(double nAncho, double nLargo, double nAlto, List<Point3d> lstTempVértices, double rotar)
+        private void DrawSolid(double nAncho, double nLargo, double nAlto, List<Point3d> lstTempVértices, double rotar)
         {
             using (Transacción myT = new Transacción())
             {
