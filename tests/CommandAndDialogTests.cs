@@ -25,7 +25,7 @@ namespace Poliedros.Tests
                 string output = AcadSession.Run("POLIEDRO\n10,20\n0\n", f => { shown = f; leave(f); });
 
                 Assert.IsType<DlgPoliedros>(shown);
-                Assert.DoesNotContain(Cadenas.i0000_BaseInf.Trim(), output);
+                Assert.DoesNotContain(Cadenas.PideCentroCara.Trim(), output);
                 Assert.DoesNotContain("LINE", output);
             }
         }

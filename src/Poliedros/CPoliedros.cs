@@ -5,8 +5,8 @@ namespace Poliedros
     /// </summary>
     internal static class CPoliedros
     {
-        public const string DosPuntos = "Aristas";
-        public const string Longitud = "Superficie";
+        public const string Aristas = "Aristas";
+        public const string Superficie = "Superficie";
         public const string Sólido = "Sólido";
         public const string Inscritos = "Inscritos";
         public const string Circunscritos = "Circunscritos";

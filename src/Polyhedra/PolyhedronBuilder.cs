@@ -14,7 +14,7 @@ namespace Polyhedra
         private double s_LongA;
         private double s_Ángulo;
         private string s_Tipo;
-        private string s_SistemaArista;
+        private string s_Forma;
         private string s_Inscripción;
         private double s_LongR;
         private Point3d s_PtoIns;
@@ -24,7 +24,7 @@ namespace Polyhedra
         {
             s_Tipo = "";
             s_LongR = 10;
-            s_SistemaArista = CPoliedros.DosPuntos;
+            s_Forma = CPoliedros.Aristas;
             s_Inscripción = CPoliedros.Inscritos;
             // Capacity 8 matches the eight box corners; DrawPolyhedron appends to this list, so
             // calling it twice on one instance would leave more than eight points.
@@ -39,11 +39,11 @@ namespace Polyhedra
             s_LongR = lon;
 
             if (sis == 0)
-                s_SistemaArista = CPoliedros.DosPuntos;
+                s_Forma = CPoliedros.Aristas;
             else if (sis == 1)
-                s_SistemaArista = CPoliedros.Longitud;
+                s_Forma = CPoliedros.Superficie;
             else
-                s_SistemaArista = CPoliedros.Sólido;
+                s_Forma = CPoliedros.Sólido;
 
             if (inscir == 0)
                 s_Inscripción = CPoliedros.Inscritos;
@@ -201,14 +201,14 @@ namespace Polyhedra
             foreach (DBObject dbo in aristas) dbo.Dispose();
             aristas.Dispose();
 
-            switch (s_SistemaArista)
+            switch (s_Forma)
             {
                 // Edge-line mode adds twelve separate lines; length mode adds a surface; any other
                 // mode adds a 3D solid.
-                case CPoliedros.DosPuntos:
+                case CPoliedros.Aristas:
                     DrawEdges();
                     break;
-                case CPoliedros.Longitud:
+                case CPoliedros.Superficie:
                     DrawSurface();
                     break;
                 default:

@@ -16,8 +16,8 @@ namespace Polyhedra
         double Circunradio;
         double Rotación;
         string NombrePoliedro;
-        string Caras;
-        string Formas;
+        string Forma;
+        string Orientación;
         double Precisión;
         // El punto online 1 de la primera cara
         Point3d Online1;
@@ -28,8 +28,8 @@ namespace Polyhedra
         {
             NombrePoliedro = "Tetraedro";
             Precisión = 10;
-            Caras = "Triangulos";
-            Formas = "Conjunto";
+            Forma = "Triangulos";
+            Orientación = "Conjunto";
             // Capacity 12 matches the fixed vertex layout used everywhere below: 0 is the first
             // apex, 1-5 its ring, 6 the opposite apex, 7-11 the opposite ring. Every hard-coded
             // index assumes exactly this order.
@@ -39,22 +39,22 @@ namespace Polyhedra
         }
 
         // El constructor es un método que se usarán para construir las instancias. Sirve para inicializar el estado de un objeto con valores predefinidos
-        public PolyhedronBuilder2(string PoliedroRegular, double Precision, int TipoCaras, int TipoForma)
+        public PolyhedronBuilder2(string PoliedroRegular, double Precision, int TipoForma, int TipoOrientación)
         {
             NombrePoliedro = PoliedroRegular;
             Precisión = Precision;
             // Any value other than 0 or 1 selects pentagons.
-            switch (TipoCaras)
+            switch (TipoForma)
             {
                 case 0:
-                    Caras = "Triangulos"; break;
+                    Forma = "Triangulos"; break;
                 case 1:
-                    Caras = "Cuadrados"; break;
+                    Forma = "Cuadrados"; break;
                 default:
-                    Caras = "Pentagonos"; break;
+                    Forma = "Pentagonos"; break;
             }
-            // Any nonzero TipoForma selects Solido.
-            Formas = TipoForma == 0 ? "Conjunto" : "Solido";
+            // Any nonzero TipoOrientación selects Solido.
+            Orientación = TipoOrientación == 0 ? "Conjunto" : "Solido";
             _ListaPuntos3d = new List<Point3d>(12);
             Online1 = Geometría.kOrigen;
             AsignarVariables();
@@ -99,7 +99,7 @@ namespace Polyhedra
             Pd.AllowNone = true;
 
             // Solo mostrar el mensaje si la configuración actual es diferente de la por defecto
-            if (Formas != "Conjunto")
+            if (Orientación != "Conjunto")
             {
                 Pd.Message = "\nTecle <intro> para terminar la generación del solido.";
             }
@@ -164,7 +164,7 @@ namespace Polyhedra
 
             // The alignment transforms run only for Conjunto. In Solido mode the points keep the
             // as-built orientation.
-            if (Formas == "Conjunto")
+            if (Orientación == "Conjunto")
             {
                 // Calcularemos los angulos del dodecaedro a partir del vertice de cada cara
                 double _324Grados = Geometría.GradosEnRadianes(324);
@@ -292,7 +292,7 @@ namespace Polyhedra
                 obj.Dispose();
             Solids.Dispose();
 
-            switch (Caras)
+            switch (Forma)
             {
                 // Caras triángulares
                 case "Triangulos":
@@ -596,7 +596,7 @@ namespace Polyhedra
                     // This replays the Conjunto moves from DrawInteractively in the same order:
                     // 324° about Z, the CubeAngle tilt about Y, the −R/√3 shift, then the half
                     // turn.
-                    if (Formas == "Conjunto")
+                    if (Orientación == "Conjunto")
                     {
                         double _324GradoCub = Geometría.GradosEnRadianes(324);
                         Vector3d RotarCuadrado = Geometría.kEjeZ;

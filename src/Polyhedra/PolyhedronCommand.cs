@@ -20,11 +20,11 @@ internal sealed class PolyhedronCommand
     // Radio del poliedro
     private double dRad;
     // Forma de dibujar el poliedro: aristas, malla o sólido
-    private string cUCSAct;
+    private string cForma;
     // Orientación deseada del centro de la cara de apoyo
     // del poliedro sobre el plano de apoyo respecto al
     // origen de coordenadas del sistema de coordenadas del usuario.
-    private string cOrConsDef;
+    private string cOrientación;
     // Poliedro regular seleccionado por el usuario
     private string cpolsel;
     private double cave;
@@ -40,10 +40,10 @@ internal sealed class PolyhedronCommand
     /// </summary>
     public PolyhedronCommand()
     {
-        cpolsel = Cadenas.c2000_EligePol;
+        cpolsel = Cadenas.EligePoliedro;
         cave = 10;
-        cUCSAct = Cadenas.i0000_Universo;
-        cOrConsDef = Cadenas.i0000_OrObtVert;
+        cForma = Cadenas.Aristas;
+        cOrientación = Cadenas.ApoyoCara;
         caras = new List<Point3d>(4);
         last = Geometría.kOrigen;
         // EscalaRad reads cpolsel and cave, so it must run after both are assigned.
@@ -67,22 +67,22 @@ internal sealed class PolyhedronCommand
         switch (nSCU)
         {
             case 0:
-                cUCSAct = Cadenas.i0000_Universo;
+                cForma = Cadenas.Aristas;
                 break;
 
             case 1:
-                cUCSAct = Cadenas.esc477_Porta;
+                cForma = Cadenas.Superficie;
                 break;
 
             // Any value other than 0 or 1 selects the solid output.
             default:
-                cUCSAct = Cadenas.i0000_Sólido;
+                cForma = Cadenas.Sólido;
                 break;
         }
         int ok = o;
         if (ok == 0)
         {
-            cOrConsDef = Cadenas.i0000_OrObtVert;
+            cOrientación = Cadenas.ApoyoCara;
             caras = new List<Point3d>(4);
             last = Geometría.kOrigen;
             // Both branches reset the vertex list and the base point the same way and differ only
@@ -91,7 +91,7 @@ internal sealed class PolyhedronCommand
         }
         else
         {
-            cOrConsDef = Cadenas.i0000_OrConsVert;
+            cOrientación = Cadenas.ApoyoArista;
             caras = new List<Point3d>(4);
             last = Geometría.kOrigen;
             EscalaRad();
@@ -106,25 +106,25 @@ internal sealed class PolyhedronCommand
     {
         switch (cpolsel)
         {
-            case Cadenas.nerTetraedro:
+            case Cadenas.Tetraedro:
                 // Each case turns the apothem in cave into dRad, which later sizes the base (paso)
                 // and the height (lado). With cave = 10, the first case gives 2 * 10 / 1.732,
                 // about 11.55.
                 dRad = 2 * cave / Math.Sqrt(3.0);
                 break;
-            case Cadenas.nerHexaedro:
+            case Cadenas.Hexaedro:
                 dRad = (cave * Math.Sqrt(3)) / (Math.Sqrt(2));
                 break;
-            case Cadenas.nerOctaedro:
+            case Cadenas.Octaedro:
                 dRad = (2 * cave) / Math.Sqrt(2);
                 break;
-            case Cadenas.nerDodecaedro:
+            case Cadenas.Dodecaedro:
                 dRad = (2 * cave) / Math.Sqrt(6);
                 break;
-            case Cadenas.nerIcosaedro:
+            case Cadenas.Icosaedro:
                 dRad = (cave * Math.Sqrt(6));
                 break;
-            case Cadenas.nerCuboctaedro:
+            case Cadenas.Cuboctaedro:
                 dRad = (2 * cave) / Math.Sqrt(2);
                 break;
             // Any selection not listed, including the default prompt text, falls back to dRad
@@ -144,11 +144,11 @@ internal sealed class PolyhedronCommand
         // Pedimos por pantalla el punto donde asentar la base del poliedro.
         Editor ed = AcApp.DocumentManager.MdiActiveDocument.Editor;
         PromptPointOptions ppo = new PromptPointOptions(
-            Cadenas.i0000_BaseInf);
+            Cadenas.PideCentroCara);
         ppo.AllowNone = true;
-        if (cOrConsDef != Cadenas.i0000_OrObtVert)
+        if (cOrientación != Cadenas.ApoyoCara)
         {
-            ppo.Message = Cadenas.i0000_ObtPtos;
+            ppo.Message = Cadenas.PideMedioArista;
         }
 
         PromptPointResult ppr = ed.GetPoint(ppo);
@@ -179,7 +179,7 @@ internal sealed class PolyhedronCommand
         List<Point3d> ptosescb = new List<Point3d>(caras);
         double gradosgiro = 0;
 
-        if (cOrConsDef != Cadenas.i0000_OrObtVert)
+        if (cOrientación != Cadenas.ApoyoCara)
         {
             // Traslado los puntos del poliedro para que el punto medio
             // de la base quede en el punto designado.
@@ -296,11 +296,11 @@ internal sealed class PolyhedronCommand
 
             // The output mode chooses how the shape is written: edge lines, a mesh-based surface,
             // or a sliced solid.
-            if (cUCSAct == Cadenas.i0000_Universo)
+            if (cForma == Cadenas.Aristas)
             {
                 DrawEdges();
             }
-            else if (cUCSAct == Cadenas.esc477_Porta)
+            else if (cForma == Cadenas.Superficie)
             {
                 DrawSurface();
             }
@@ -343,7 +343,7 @@ internal sealed class PolyhedronCommand
             {
                 // A failure is reported on the command line. The transaction is then disposed
                 // without being completed, so nothing is added to the drawing.
-                Interfaz.MostrarEnLíneaComando(Cadenas.i0000_ErrorS + er.Message);
+                Interfaz.MostrarEnLíneaComando(Cadenas.Error + er.Message);
             }
         }
         finally
@@ -420,7 +420,7 @@ internal sealed class PolyhedronCommand
 
             catch (Autodesk.AutoCAD.Runtime.Exception er)
             {
-                Interfaz.MostrarEnLíneaComando(Cadenas.i0000_ErrorS + er.Message);
+                Interfaz.MostrarEnLíneaComando(Cadenas.Error + er.Message);
             }
         }
         finally
@@ -467,7 +467,7 @@ internal sealed class PolyhedronCommand
                 Solid3d cuatr003 = emba.Slice(pla003, false);
 
                 // Colocamos y giramos el sólido igual que los vértices
-                if (cOrConsDef != Cadenas.i0000_OrObtVert)
+                if (cOrientación != Cadenas.ApoyoCara)
                 {
                     // The same moves made to the vertices are repeated here, in the same order:
                     // translate, rotate 330 degrees about Z, then tilt by gradosgiro about X.
@@ -501,7 +501,7 @@ internal sealed class PolyhedronCommand
 
             catch (Autodesk.AutoCAD.Runtime.Exception er)
             {
-                Interfaz.MostrarEnLíneaComando(Cadenas.i0000_ErrorS + er.Message);
+                Interfaz.MostrarEnLíneaComando(Cadenas.Error + er.Message);
             }
         }
         finally

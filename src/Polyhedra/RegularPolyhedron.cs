@@ -11,15 +11,15 @@ namespace Polyhedra
 {
     /// <summary>
     /// Builds a 20-vertex solid with 12 five-sided faces and 30 edges around a picked point. The
-    /// output is edge lines, a surface or a sliced solid, chosen by sCara.
+    /// output is edge lines, a surface or a sliced solid, chosen by sForma.
     /// </summary>
     internal sealed class RegularPolyhedron
     {
         private double nArista;
         private double nMovimiento;
         private string sModo;
-        private string sCara;
-        private string sComprobarFaces;
+        private string sForma;
+        private string sOrientación;
         private double nDiámetro;
         private Point3d ptCentro;
         private List<Point3d> lstVértices;
@@ -34,8 +34,8 @@ namespace Polyhedra
 
             sModo = "R";
             nDiámetro = 10;
-            sCara = "i";
-            sComprobarFaces = "-";
+            sForma = "i";
+            sOrientación = "-";
             lstVértices = new List<Point3d>(20);
             ptCentro = Geometría.kOrigen;
 
@@ -45,33 +45,33 @@ namespace Polyhedra
         }
 
         /// <summary>
-        /// paramCara 0 gives lines ("i"), 1 gives a surface ("c"), and any other value gives a
-        /// solid ("e"). paramComprobarFaces 0 disables the tilt step and any other value enables
+        /// paramForma 0 gives lines ("i"), 1 gives a surface ("c"), and any other value gives a
+        /// solid ("e"). paramOrientación 0 disables the tilt step and any other value enables
         /// it.
         /// </summary>
-        public RegularPolyhedron(string paramModo, double paramDiámetro, int paramCara, int paramComprobarFaces)
+        public RegularPolyhedron(string paramModo, double paramDiámetro, int paramForma, int paramOrientación)
         {
             #region Asignar según parámetros pasados
 
             sModo = paramModo;
             nDiámetro = paramDiámetro;
 
-            switch (paramCara)
+            switch (paramForma)
             {
                 case 0:
-                    sCara = "i";
+                    sForma = "i";
                     break;
 
                 case 1:
-                    sCara = "c";
+                    sForma = "c";
                     break;
 
                 default:
-                    sCara = "e";
+                    sForma = "e";
                     break;
             }
 
-            sComprobarFaces = paramComprobarFaces == 0 ? "-" : "+";
+            sOrientación = paramOrientación == 0 ? "-" : "+";
             lstVértices = new List<Point3d>(20);
             ptCentro = Geometría.kOrigen;
 
@@ -92,8 +92,8 @@ namespace Polyhedra
 
             // When the tilt step is on, the prompt names the base face that will rest on the
             // picked point.
-            if (sComprobarFaces != "-")
-                ppPromptOptions.Message = "\nCENTRO BASE (" + ((sCara == "i") ? "cara inferior" : ((sCara == "c") ? "caras laterales" : "cara superior")) + "): ";
+            if (sOrientación != "-")
+                ppPromptOptions.Message = "\nCENTRO BASE (" + ((sForma == "i") ? "cara inferior" : ((sForma == "c") ? "caras laterales" : "cara superior")) + "): ";
 
             PromptPointResult pprPointRes = eEditor.GetPoint(ppPromptOptions);
             if (pprPointRes.Status != PromptStatus.OK) return;
@@ -180,7 +180,7 @@ namespace Polyhedra
 
             // The shape is tilted about Y through vertex 0 by the angle between edge 0–7 and the
             // vertical. It is then moved so that vertex 0 lands back on the picked point.
-            if (sComprobarFaces != "-")
+            if (sOrientación != "-")
             {
                 double anguloseno = 0.0;
                 anguloseno = Geometría.ÁnguloLíneas(lstVértices[0], lstVértices[7], lstVértices[0].Add(new Vector3d(0, 0, 5)));
@@ -304,7 +304,7 @@ namespace Polyhedra
 
             #endregion Girar vértices
 
-            string tCara = sCara;
+            string tCara = sForma;
             switch (tCara)
             {
                 case "i":
@@ -572,7 +572,7 @@ namespace Polyhedra
 
                     // This repeats the tilt from DrawPolyhedron, using the saved angle, and then
                     // moves vertex 0 back onto the centre.
-                    if (sComprobarFaces != "-")
+                    if (sOrientación != "-")
                     {
                         Vector3d dirY = Geometría.kEjeY;
                         Matrix3d mat = Matrix3d.Rotation(rotar, dirY, lstTempVértices[0]);
