@@ -30,12 +30,12 @@ namespace Poliedros
         private Button btnAceptar;
         private Button btnCancelar;
         private ToolTip toolTip;
-        GroupBox gpbFileFormat;
-        RadioButton rbFilePoets;
-        RadioButton rbFileSTL1;
-        RadioButton rbFileObj;
-        RadioButton rbFileSTL;
-        RadioButton rbFileDXF;
+        GroupBox gpbTipoPoliedro;
+        RadioButton rbIcosaedro;
+        RadioButton rbDodecaedro;
+        RadioButton rbOctaedro;
+        RadioButton rbHexaedro;
+        RadioButton rbTetraedro;
         GroupBox gpbPoliedro;
         Button btnEditRadio;
         TextBox txtRadio;
@@ -99,25 +99,25 @@ namespace Poliedros
             }
             catch { }
 
-            // Checking a variant button fires rbFile_CheckedChanged, which fills cbPoliedro. This
+            // Checking a variant button fires rbTipoPoliedro_CheckedChanged, which fills cbPoliedro. This
             // must run before line 116 so that the saved index has items to point at. Codes 0 to 3
             // pick a button, and any other value picks the last one.
             switch (valor)
             {
                 case 0:
-                    rbFileDXF.Checked = true;
+                    rbTetraedro.Checked = true;
                     break;
                 case 1:
-                    rbFileSTL.Checked = true;
+                    rbHexaedro.Checked = true;
                     break;
                 case 2:
-                    rbFileObj.Checked = true;
+                    rbOctaedro.Checked = true;
                     break;
                 case 3:
-                    rbFileSTL1.Checked = true;
+                    rbDodecaedro.Checked = true;
                     break;
                 default:
-                    rbFilePoets.Checked = true;
+                    rbIcosaedro.Checked = true;
                     break;
             }
 
@@ -154,7 +154,7 @@ namespace Poliedros
         /// Rebuilds the combo list, the style captions and the file label for the checked variant.
         /// It then refreshes the preview.
         /// </summary>
-        void rbFile_CheckedChanged(object sender, EventArgs e)
+        void rbTipoPoliedro_CheckedChanged(object sender, EventArgs e)
         {
             String myPoliedron = "";
             // Captures the current text before Clear so that the same entry can be reselected in
@@ -164,7 +164,7 @@ namespace Poliedros
                 myPoliedron = cbPoliedro.SelectedItem.ToString();
             }
 
-            if (rbFileDXF.Checked)
+            if (rbTetraedro.Checked)
             {
                 cbPoliedro.Items.Clear();
                 cbPoliedro.Items.Add(Messages.GetString(1713));
@@ -178,7 +178,7 @@ namespace Poliedros
                 rb3DSolidDr.Text = Messages.GetString(2203);
                 lbFile.Text = Messages.GetString(2339);
             }
-            else if (rbFileSTL.Checked)
+            else if (rbHexaedro.Checked)
             {
                 cbPoliedro.Items.Clear();
                 cbPoliedro.Items.Add(Messages.GetString(1713));
@@ -193,7 +193,7 @@ namespace Poliedros
                 rb3DSolidDr.Text = Messages.GetString(2569);
                 lbFile.Text = Messages.GetString(2705);
             }
-            else if (rbFileObj.Checked)
+            else if (rbOctaedro.Checked)
             {
                 cbPoliedro.Items.Clear();
                 cbPoliedro.Items.Add(Messages.GetString(1713));
@@ -207,7 +207,7 @@ namespace Poliedros
                 rb3DSolidDr.Text = Messages.GetString(2569);
                 lbFile.Text = Messages.GetString(2821);
             }
-            else if (rbFileSTL1.Checked)
+            else if (rbDodecaedro.Checked)
             {
                 cbPoliedro.Items.Clear();
                 cbPoliedro.Items.Add(Messages.GetString(1713));
@@ -258,7 +258,7 @@ namespace Poliedros
         /// </summary>
         void rbCheckedChanged(object sender, EventArgs e)
         {
-            if (rbFileDXF.Checked)
+            if (rbTetraedro.Checked)
             {
                 if (rbLinesDr.Checked)
                 {
@@ -269,7 +269,7 @@ namespace Poliedros
                     pbImagen.Image = SolidImages.Tetraedro2;
                 }
             }
-            else if (rbFileSTL.Checked)
+            else if (rbHexaedro.Checked)
             {
                 if (rbLinesDr.Checked)
                 {
@@ -280,7 +280,7 @@ namespace Poliedros
                     pbImagen.Image = SolidImages.Hexaedro2;
                 }
             }
-            else if (rbFileObj.Checked)
+            else if (rbOctaedro.Checked)
             {
                 if (rbLinesDr.Checked)
                 {
@@ -291,7 +291,7 @@ namespace Poliedros
                     pbImagen.Image = SolidImages.Octaedro2;
                 }
             }
-            else if (rbFileSTL1.Checked)
+            else if (rbDodecaedro.Checked)
             {
                 if (rbLinesDr.Checked)
                 {
@@ -346,19 +346,19 @@ namespace Poliedros
                     // filetype switch in DibujarPoliedro. Only one radio button in the group is
                     // checked, so at most one branch sets a value.
                     int valor2 = 0;
-                    if (rbFileSTL.Checked)
+                    if (rbHexaedro.Checked)
                     {
                         valor2 = 1;
                     }
-                    if (rbFileObj.Checked)
+                    if (rbOctaedro.Checked)
                     {
                         valor2 = 2;
                     }
-                    if (rbFileSTL1.Checked)
+                    if (rbDodecaedro.Checked)
                     {
                         valor2 = 3;
                     }
-                    if (rbFilePoets.Checked)
+                    if (rbIcosaedro.Checked)
                     {
                         valor2 = 4;
                     }
@@ -407,19 +407,19 @@ namespace Poliedros
         public void DibujarPoliedro()
         {
             int filetype = 0;
-            if (rbFileSTL.Checked)
+            if (rbHexaedro.Checked)
             {
                 filetype = 1;
             }
-            if (rbFileObj.Checked)
+            if (rbOctaedro.Checked)
             {
                 filetype = 2;
             }
-            if (rbFileSTL1.Checked)
+            if (rbDodecaedro.Checked)
             {
                 filetype = 3;
             }
-            if (rbFilePoets.Checked)
+            if (rbIcosaedro.Checked)
             {
                 filetype = 4;
             }
@@ -537,12 +537,12 @@ namespace Poliedros
             components = new Container();
             btnAceptar = new Button();
             btnCancelar = new Button();
-            gpbFileFormat = new GroupBox();
-            rbFilePoets = new RadioButton();
-            rbFileSTL1 = new RadioButton();
-            rbFileObj = new RadioButton();
-            rbFileSTL = new RadioButton();
-            rbFileDXF = new RadioButton();
+            gpbTipoPoliedro = new GroupBox();
+            rbIcosaedro = new RadioButton();
+            rbDodecaedro = new RadioButton();
+            rbOctaedro = new RadioButton();
+            rbHexaedro = new RadioButton();
+            rbTetraedro = new RadioButton();
             toolTip = new ToolTip(components);
             gpbPoliedro = new GroupBox();
             btnEditRadio = new Button();
@@ -559,7 +559,7 @@ namespace Poliedros
             gpbFile = new GroupBox();
             pbImagen = new PictureBox();
             btnInfo = new Button();
-            gpbFileFormat.SuspendLayout();
+            gpbTipoPoliedro.SuspendLayout();
             gpbPoliedro.SuspendLayout();
             gpbTipoDibujo.SuspendLayout();
             gpbOutput.SuspendLayout();
@@ -589,62 +589,62 @@ namespace Poliedros
             toolTip.SetToolTip(btnEditRadio, Messages.GetString(3447));
             btnEditRadio.UseVisualStyleBackColor = true;
             btnEditRadio.Click += new EventHandler(btnEditRadio_Click);
-            gpbFileFormat.Controls.Add(rbFilePoets);
-            gpbFileFormat.Controls.Add(rbFileSTL1);
-            gpbFileFormat.Controls.Add(rbFileObj);
-            gpbFileFormat.Controls.Add(rbFileSTL);
-            gpbFileFormat.Controls.Add(rbFileDXF);
-            gpbFileFormat.Location = new System.Drawing.Point(12, 12);
-            gpbFileFormat.Name = Messages.GetString(3555);
-            gpbFileFormat.Size = new System.Drawing.Size(403, 57);
-            gpbFileFormat.TabIndex = 0;
-            gpbFileFormat.TabStop = false;
-            gpbFileFormat.Text = Messages.GetString(3580);
-            rbFilePoets.AutoSize = true;
-            rbFilePoets.Location = new System.Drawing.Point(327, 23);
-            rbFilePoets.Name = Messages.GetString(3613);
-            rbFilePoets.Size = new System.Drawing.Size(72, 17);
-            rbFilePoets.TabIndex = 4;
-            rbFilePoets.TabStop = true;
-            rbFilePoets.Text = Messages.GetString(3640);
-            rbFilePoets.UseVisualStyleBackColor = true;
-            rbFilePoets.CheckedChanged += new EventHandler(rbFile_CheckedChanged);
-            rbFileSTL1.AutoSize = true;
-            rbFileSTL1.Location = new System.Drawing.Point(237, 23);
-            rbFileSTL1.Name = Messages.GetString(3659);
-            rbFileSTL1.Size = new System.Drawing.Size(84, 17);
-            rbFileSTL1.TabIndex = 3;
-            rbFileSTL1.TabStop = true;
-            rbFileSTL1.Text = Messages.GetString(3688);
-            rbFileSTL1.UseVisualStyleBackColor = true;
-            rbFileSTL1.CheckedChanged += new EventHandler(rbFile_CheckedChanged);
-            rbFileObj.AutoSize = true;
-            rbFileObj.Location = new System.Drawing.Point(162, 23);
-            rbFileObj.Name = Messages.GetString(3709);
-            rbFileObj.Size = new System.Drawing.Size(69, 17);
-            rbFileObj.TabIndex = 2;
-            rbFileObj.TabStop = true;
-            rbFileObj.Text = Messages.GetString(3734);
-            rbFileObj.UseVisualStyleBackColor = true;
-            rbFileObj.CheckedChanged += new EventHandler(rbFile_CheckedChanged);
-            rbFileSTL.AutoSize = true;
-            rbFileSTL.Location = new System.Drawing.Point(85, 23);
-            rbFileSTL.Name = Messages.GetString(3751);
-            rbFileSTL.Size = new System.Drawing.Size(71, 17);
-            rbFileSTL.TabIndex = 1;
-            rbFileSTL.TabStop = true;
-            rbFileSTL.Text = Messages.GetString(3776);
-            rbFileSTL.UseVisualStyleBackColor = true;
-            rbFileSTL.CheckedChanged += new EventHandler(rbFile_CheckedChanged);
-            rbFileDXF.AutoSize = true;
-            rbFileDXF.Location = new System.Drawing.Point(8, 23);
-            rbFileDXF.Name = Messages.GetString(3793);
-            rbFileDXF.Size = new System.Drawing.Size(71, 17);
-            rbFileDXF.TabIndex = 0;
-            rbFileDXF.TabStop = true;
-            rbFileDXF.Text = Messages.GetString(3820);
-            rbFileDXF.UseVisualStyleBackColor = true;
-            rbFileDXF.CheckedChanged += new EventHandler(rbFile_CheckedChanged);
+            gpbTipoPoliedro.Controls.Add(rbIcosaedro);
+            gpbTipoPoliedro.Controls.Add(rbDodecaedro);
+            gpbTipoPoliedro.Controls.Add(rbOctaedro);
+            gpbTipoPoliedro.Controls.Add(rbHexaedro);
+            gpbTipoPoliedro.Controls.Add(rbTetraedro);
+            gpbTipoPoliedro.Location = new System.Drawing.Point(12, 12);
+            gpbTipoPoliedro.Name = Messages.GetString(3555);
+            gpbTipoPoliedro.Size = new System.Drawing.Size(403, 57);
+            gpbTipoPoliedro.TabIndex = 0;
+            gpbTipoPoliedro.TabStop = false;
+            gpbTipoPoliedro.Text = Messages.GetString(3580);
+            rbIcosaedro.AutoSize = true;
+            rbIcosaedro.Location = new System.Drawing.Point(327, 23);
+            rbIcosaedro.Name = Messages.GetString(3613);
+            rbIcosaedro.Size = new System.Drawing.Size(72, 17);
+            rbIcosaedro.TabIndex = 4;
+            rbIcosaedro.TabStop = true;
+            rbIcosaedro.Text = Messages.GetString(3640);
+            rbIcosaedro.UseVisualStyleBackColor = true;
+            rbIcosaedro.CheckedChanged += new EventHandler(rbTipoPoliedro_CheckedChanged);
+            rbDodecaedro.AutoSize = true;
+            rbDodecaedro.Location = new System.Drawing.Point(237, 23);
+            rbDodecaedro.Name = Messages.GetString(3659);
+            rbDodecaedro.Size = new System.Drawing.Size(84, 17);
+            rbDodecaedro.TabIndex = 3;
+            rbDodecaedro.TabStop = true;
+            rbDodecaedro.Text = Messages.GetString(3688);
+            rbDodecaedro.UseVisualStyleBackColor = true;
+            rbDodecaedro.CheckedChanged += new EventHandler(rbTipoPoliedro_CheckedChanged);
+            rbOctaedro.AutoSize = true;
+            rbOctaedro.Location = new System.Drawing.Point(162, 23);
+            rbOctaedro.Name = Messages.GetString(3709);
+            rbOctaedro.Size = new System.Drawing.Size(69, 17);
+            rbOctaedro.TabIndex = 2;
+            rbOctaedro.TabStop = true;
+            rbOctaedro.Text = Messages.GetString(3734);
+            rbOctaedro.UseVisualStyleBackColor = true;
+            rbOctaedro.CheckedChanged += new EventHandler(rbTipoPoliedro_CheckedChanged);
+            rbHexaedro.AutoSize = true;
+            rbHexaedro.Location = new System.Drawing.Point(85, 23);
+            rbHexaedro.Name = Messages.GetString(3751);
+            rbHexaedro.Size = new System.Drawing.Size(71, 17);
+            rbHexaedro.TabIndex = 1;
+            rbHexaedro.TabStop = true;
+            rbHexaedro.Text = Messages.GetString(3776);
+            rbHexaedro.UseVisualStyleBackColor = true;
+            rbHexaedro.CheckedChanged += new EventHandler(rbTipoPoliedro_CheckedChanged);
+            rbTetraedro.AutoSize = true;
+            rbTetraedro.Location = new System.Drawing.Point(8, 23);
+            rbTetraedro.Name = Messages.GetString(3793);
+            rbTetraedro.Size = new System.Drawing.Size(71, 17);
+            rbTetraedro.TabIndex = 0;
+            rbTetraedro.TabStop = true;
+            rbTetraedro.Text = Messages.GetString(3820);
+            rbTetraedro.UseVisualStyleBackColor = true;
+            rbTetraedro.CheckedChanged += new EventHandler(rbTipoPoliedro_CheckedChanged);
             gpbPoliedro.Controls.Add(btnEditRadio);
             gpbPoliedro.Controls.Add(txtRadio);
             gpbPoliedro.Controls.Add(cbPoliedro);
@@ -762,7 +762,7 @@ namespace Poliedros
             Controls.Add(gpbOutput);
             Controls.Add(gpbTipoDibujo);
             Controls.Add(gpbPoliedro);
-            Controls.Add(gpbFileFormat);
+            Controls.Add(gpbTipoPoliedro);
             Controls.Add(btnCancelar);
             Controls.Add(btnAceptar);
             FormBorderStyle = FormBorderStyle.FixedSingle;
@@ -773,8 +773,8 @@ namespace Poliedros
             SizeGripStyle = SizeGripStyle.Hide;
             StartPosition = FormStartPosition.CenterParent;
             Text = Messages.GetString(1640);
-            gpbFileFormat.ResumeLayout(false);
-            gpbFileFormat.PerformLayout();
+            gpbTipoPoliedro.ResumeLayout(false);
+            gpbTipoPoliedro.PerformLayout();
             gpbPoliedro.ResumeLayout(false);
             gpbPoliedro.PerformLayout();
             gpbTipoDibujo.ResumeLayout(false);
