@@ -13,7 +13,7 @@ namespace Polyhedra
     // Guarda los valores del poliedro regular
     internal sealed class PolyhedronBuilder2
     {
-        double Circunradio;
+        double Arista;
         double Rotación;
         string NombrePoliedro;
         string Forma;
@@ -70,22 +70,22 @@ namespace Polyhedra
             switch (NombrePoliedro)
             {
                 case "Tetraedro":
-                    Circunradio = (Precisión * 2) / Math.Sqrt(3);
+                    Arista = (Precisión * 2) / Math.Sqrt(3);
                     break;
                 case "Icosaedro":
-                    Circunradio = (Precisión * 2) / Math.Sqrt(10 + (2 * SquareRoot5));
+                    Arista = (Precisión * 2) / Math.Sqrt(10 + (2 * SquareRoot5));
                     break;
                 case "Octahedro":
-                    Circunradio = (Precisión * 2) / (1 + SquareRoot5);
+                    Arista = (Precisión * 2) / (1 + SquareRoot5);
                     break;
                 case "Dodecaedro":
-                    Circunradio = (Precisión * 2) / Math.Sqrt(10 + (2 * SquareRoot5));
+                    Arista = (Precisión * 2) / Math.Sqrt(10 + (2 * SquareRoot5));
                     break;
                 case "Cubo":
-                    Circunradio = Precisión / Math.Sqrt((7 + (3 * SquareRoot5)) / 6);
+                    Arista = Precisión / Math.Sqrt((7 + (3 * SquareRoot5)) / 6);
                     break;
                 default:
-                    Circunradio = (Precisión * 2) / (1 + SquareRoot5);
+                    Arista = (Precisión * 2) / (1 + SquareRoot5);
                     break;
             }
         }
@@ -119,12 +119,12 @@ namespace Polyhedra
 
             // Creamos un punto y lo giramos respecto del punto seleccionado
             double Gira72 = Geometría.GradosEnRadianes(72);
-            // CaraL1 is the circumradius of a regular pentagon whose side is Circunradio, because
-            // R / (2·sin 36°) ≈ 0.8507·R. CaraL2 is the rise that puts point 1 exactly Circunradio
+            // CaraL1 is the circumradius of a regular pentagon whose side is Arista, because
+            // R / (2·sin 36°) ≈ 0.8507·R. CaraL2 is the rise that puts point 1 exactly Arista
             // away from point 0. For example, R = 6.180 gives CaraL1 ≈ 5.257 and CaraL2 ≈ 3.249.
-            double CaraL1 = Circunradio * 0.5 / Math.Sin(Gira72 * 0.5);
+            double CaraL1 = Arista * 0.5 / Math.Sin(Gira72 * 0.5);
             int i = 0;
-            double CaraL2 = Math.Sqrt((Circunradio * Circunradio) - (CaraL1 * CaraL1));
+            double CaraL2 = Math.Sqrt((Arista * Arista) - (CaraL1 * CaraL1));
             Punto = Punto.Add(new Vector3d(CaraL1, 0.0, CaraL2));
             _ListaPuntos3d.Add(Punto);
             // Four turns of 72° are enough for the 1→5 ring, because a fifth turn would land back
@@ -139,7 +139,7 @@ namespace Polyhedra
             // This height is R·0.5·√(10+2√5) ≈ 1.902·R, the distance between opposite vertices
             // when the edge is R. Point 6 therefore sits straight above point 0 as the far apex.
             // For example, R = 6.180 gives about 11.76.
-            double Altura72y36 = Circunradio * 0.5 * Math.Sqrt(10 + (2 * Math.Sqrt(5)));
+            double Altura72y36 = Arista * 0.5 * Math.Sqrt(10 + (2 * Math.Sqrt(5)));
             Point3d Cara2PrimerPunto = _ListaPuntos3d[0];
             Punto = Cara2PrimerPunto.Add(new Vector3d(0.0, 0.0, Altura72y36));
             _ListaPuntos3d.Add(Punto);
@@ -188,7 +188,7 @@ namespace Polyhedra
 
                 // −R/√3 ≈ −0.577·R, for example −3.568 for R = 6.180. DrawSolid applies the same
                 // shift, so both formulas must stay identical.
-                var mul = Circunradio * Math.Sqrt(3) / -3.0;
+                var mul = Arista * Math.Sqrt(3) / -3.0;
                 Vector3d vec = new Vector3d(mul, 0.0, 0.0);
                 for (int j = 0; j < _ListaPuntos3d.Count; j++)
                 {
@@ -604,7 +604,7 @@ namespace Polyhedra
                         CrearCubo.TransformBy(RotarCub);
                         RotarCub = Matrix3d.Rotation(rot2, Geometría.kEjeY, Local[0]);
                         CrearCubo.TransformBy(RotarCub);
-                        double mul = Circunradio * Math.Sqrt(3) / -3.0;
+                        double mul = Arista * Math.Sqrt(3) / -3.0;
                         RotarCuadrado = new Vector3d(mul, 0.0, 0.0);
                         Desplaza = Matrix3d.Displacement(RotarCuadrado);
                         CrearCubo.TransformBy(Desplaza);

@@ -16,7 +16,7 @@ using AcApp = Autodesk.AutoCAD.ApplicationServices.Application;
 internal sealed class PolyhedronCommand
 {
     // Ángulo de giro elegido por el usuario al arrastrar el poliedro
-    private double dAltM;
+    private double dGiro;
     // Radio del poliedro
     private double dRad;
     // Forma de dibujar el poliedro: aristas, malla o sólido
@@ -272,12 +272,12 @@ internal sealed class PolyhedronCommand
 
             // The chosen angle is applied about the current user Z axis, through the world base
             // point, to match what the jig showed.
-            dAltM = j.Ángulo();
+            dGiro = j.Ángulo();
             // Giramos los vértices el ángulo elegido alrededor del eje Z del SCU.
             Matrix3d ucsMatrixCS = ed.CurrentUserCoordinateSystem;
             CoordinateSystem3d ucs = ucsMatrixCS.CoordinateSystem3d;
             Vector3d vector3d = ucs.Zaxis;
-            Matrix3d matGiro = Matrix3d.Rotation(this.dAltM, vector3d, 
+            Matrix3d matGiro = Matrix3d.Rotation(this.dGiro, vector3d, 
                 last);
 
             i = 0;
@@ -486,7 +486,7 @@ internal sealed class PolyhedronCommand
                 }
 
                 // Giramos el sólido el ángulo elegido por el usuario
-                MatDesp = Matrix3d.Rotation(dAltM, Geometría.kEjeZ, pptos0);
+                MatDesp = Matrix3d.Rotation(dGiro, Geometría.kEjeZ, pptos0);
                 emba.TransformBy(MatDesp);
 
                 // This conversion must come after every rotation, since all the rotations above

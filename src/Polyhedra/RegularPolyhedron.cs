@@ -16,7 +16,7 @@ namespace Polyhedra
     internal sealed class RegularPolyhedron
     {
         private double nArista;
-        private double nMovimiento;
+        private double nGiro;
         private string sModo;
         private string sForma;
         private string sOrientación;
@@ -39,7 +39,7 @@ namespace Polyhedra
             lstVértices = new List<Point3d>(20);
             ptCentro = Geometría.kOrigen;
 
-            CalcularRadio();
+            CalcularArista();
 
             #endregion Inicializar y establecer valores por defecto
         }
@@ -78,7 +78,7 @@ namespace Polyhedra
             #endregion Asignar según parámetros pasados
 
             // This must run after sModo and nDiámetro are set, because nArista depends on both.
-            CalcularRadio();
+            CalcularArista();
         }
 
         public void DrawPolyhedron()
@@ -281,7 +281,7 @@ namespace Polyhedra
 
             // This is the rotation the user chose in the preview, in radians. DrawSolid uses
             // it again.
-            nMovimiento = jig.Ángulo();
+            nGiro = jig.Ángulo();
 
             #endregion Jig rotar giro
 
@@ -290,7 +290,7 @@ namespace Polyhedra
             // The final spin is about the current UCS Z axis through ptCentro, matching the
             // preview.
             Vector3d ejeZ = eEditor.CurrentUserCoordinateSystem.CoordinateSystem3d.Zaxis;
-            Matrix3d matrizGiro = Matrix3d.Rotation(nMovimiento, ejeZ, ptCentro);
+            Matrix3d matrizGiro = Matrix3d.Rotation(nGiro, ejeZ, ptCentro);
             for (int i = 0; i < lstVértices.Count; i++)
             {
                 lstVértices[i] = lstVértices[i].TransformBy(matrizGiro);
@@ -584,7 +584,7 @@ namespace Polyhedra
                     }
 
                     // The preview rotation is applied last, about Z through the converted centre.
-                    Matrix3d mat1 = Matrix3d.Rotation(nMovimiento, Geometría.kEjeZ, ptCentroSCU);
+                    Matrix3d mat1 = Matrix3d.Rotation(nGiro, Geometría.kEjeZ, ptCentroSCU);
                     sol.TransformBy(mat1);
 
                     // The solid is built in user coordinates and transformed into world
@@ -607,7 +607,7 @@ namespace Polyhedra
         /// Derives the edge length from nDiámetro according to sModo. Any unlisted mode uses the
         /// value as the edge itself.
         /// </summary>
-        private void CalcularRadio()
+        private void CalcularArista()
         {
             double dRaizDeCinco = Math.Sqrt(5);
 
