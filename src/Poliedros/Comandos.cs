@@ -40,11 +40,11 @@ namespace Poliedros
                 taskDialog1.MainInstruction = "Error! . AutoCAD Version Not compatible";
                 taskDialog1.MainIcon = TaskDialogIcon.Error;
                 taskDialog1.CommonButtons = TaskDialogCommonButtons.Ok;
-                int result = taskDialog1.Show(Application.MainWindow.Handle);
+                taskDialog1.Show(Application.MainWindow.Handle);
             }//ELSE IF 1
             else
             {//ELSE
-                System.Windows.Forms.DialogResult result = System.Windows.Forms.MessageBox.Show("Error! . AutoCAD Version Not compatible", "For LORVITIA", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                MessageBox.Show("Error! . AutoCAD Version Not compatible", "For LORVITIA", MessageBoxButtons.OK, MessageBoxIcon.Error);
              }//ELSE
 
         }

@@ -44,7 +44,7 @@ namespace Poliedros
                 td.MainIcon = TaskDialogIcon.Warning;
                 td.CommonButtons = TaskDialogCommonButtons.Ok;
                 // Passing this.Handle makes the box owned by the dialog; the result is not used.
-                int td_response = td.Show(this.Handle);
+                td.Show(this.Handle);
             }
         }
 
@@ -63,7 +63,7 @@ namespace Poliedros
                 td.MainInstruction = "Error al intentar enviar un correo electrónico!";
                 td.MainIcon = TaskDialogIcon.Warning;
                 td.CommonButtons = TaskDialogCommonButtons.Ok;
-                int td_response = td.Show(this.Handle);
+                td.Show(this.Handle);
             }
         }
 

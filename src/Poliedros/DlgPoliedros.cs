@@ -331,7 +331,7 @@ namespace Poliedros
                     taskDialog1.MainInstruction = Messages.GetString(3179);
                     taskDialog1.MainIcon = TaskDialogIcon.Warning;
                     taskDialog1.CommonButtons = TaskDialogCommonButtons.Ok;
-                    int tdr = taskDialog1.Show(Handle);
+                    taskDialog1.Show(Handle);
 
                     // Setting None cancels the close that btnAceptar.DialogResult = OK would
                     // otherwise cause, so the user can correct the value.
@@ -392,7 +392,7 @@ namespace Poliedros
                 taskDialog1.MainInstruction = Messages.GetString(3179);
                 taskDialog1.MainIcon = TaskDialogIcon.Warning;
                 taskDialog1.CommonButtons = TaskDialogCommonButtons.Ok;
-                int tdr = taskDialog1.Show(Handle);
+                taskDialog1.Show(Handle);
 
                 DialogResult = DialogResult.None;
                 txtRadio.Focus();
@@ -520,7 +520,7 @@ namespace Poliedros
             using DlgAcercaDe d = new DlgAcercaDe();
             // Shown as a child of this dialog through the host application so that it stays modal
             // over it.
-            DialogResult result = acadApp.ShowModalDialog(this, d);
+            acadApp.ShowModalDialog(this, d);
         }
 
         protected override void Dispose(bool disposing)

@@ -63,8 +63,7 @@ internal sealed class PolyhedronCommand
         cpolsel = s;
         cave = e; // Distancia desde el centro de la cara 
         // de apoyo hasta el medio de lado contiguo.
-        int nSCU = u;
-        switch (nSCU)
+        switch (u)
         {
             case 0:
                 cForma = Cadenas.Aristas;
@@ -79,8 +78,7 @@ internal sealed class PolyhedronCommand
                 cForma = Cadenas.Sólido;
                 break;
         }
-        int ok = o;
-        if (ok == 0)
+        if (o == 0)
         {
             cOrientación = Cadenas.ApoyoCara;
             caras = new List<Point3d>(4);

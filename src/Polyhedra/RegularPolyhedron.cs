@@ -182,8 +182,7 @@ namespace Polyhedra
             // vertical. It is then moved so that vertex 0 lands back on the picked point.
             if (sOrientación != "-")
             {
-                double anguloseno = 0.0;
-                anguloseno = Geometría.ÁnguloLíneas(lstVértices[0], lstVértices[7], lstVértices[0].Add(new Vector3d(0, 0, 5)));
+                double anguloseno = Geometría.ÁnguloLíneas(lstVértices[0], lstVértices[7], lstVértices[0].Add(new Vector3d(0, 0, 5)));
 
                 Vector3d dirX = Geometría.kEjeY;
                 var matrizRot = Matrix3d.Rotation(anguloseno, dirX, lstVértices[0]);
@@ -304,8 +303,7 @@ namespace Polyhedra
 
             #endregion Girar vértices
 
-            string tCara = sForma;
-            switch (tCara)
+            switch (sForma)
             {
                 case "i":
                     DrawEdges();
