@@ -203,7 +203,7 @@ namespace Polyhedra
 
             switch (s_Forma)
             {
-                // Edge-line mode adds twelve separate lines; length mode adds a surface; any other
+                // Edge-line mode adds twelve separate lines; surface mode adds a surface; any other
                 // mode adds a 3D solid.
                 case CPoliedros.Aristas:
                     DrawEdges();
