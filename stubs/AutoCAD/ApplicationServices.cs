@@ -47,6 +47,7 @@ namespace Autodesk.AutoCAD.ApplicationServices
                     }
                 };
                 formToShow.DialogResult = DialogResult.None;
+                CommandLine.FormShown = true;
                 formToShow.Show(owner);
                 watch.Start();
                 modalLoopRunning = true;

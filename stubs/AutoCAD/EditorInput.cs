@@ -129,12 +129,16 @@ namespace Autodesk.AutoCAD.EditorInput
             }
         }
 
+        /// <summary>Set once a dialog has been shown; until then Windows Forms is left alone, as it
+        /// needs a display.</summary>
+        internal static bool FormShown;
+
         /// <summary>Reads the next line typed, after Windows Forms has carried out what is
-        /// pending for the plug-in's forms, such as hiding a dialog, so that it is seen while the
-        /// line is awaited.</summary>
+        /// pending for the plug-in's forms, such as hiding a dialog or taking away the window of
+        /// one disposed, so that it is seen while the line is awaited.</summary>
         internal static string ReadLine()
         {
-            if (System.Windows.Forms.Application.OpenForms.Count > 0)
+            if (FormShown || System.Windows.Forms.Application.OpenForms.Count > 0)
             {
                 System.Windows.Forms.Application.DoEvents();
             }
