@@ -138,7 +138,7 @@ namespace Autodesk.AutoCAD.EditorInput
         /// one disposed, so that it is seen while the line is awaited.</summary>
         internal static string ReadLine()
         {
-            if (FormShown || System.Windows.Forms.Application.OpenForms.Count > 0)
+            if (FormShown)
             {
                 System.Windows.Forms.Application.DoEvents();
             }
